@@ -27,7 +27,8 @@ export function getContentProseMirrorEditor(view) {
 }
 
 export function initQuillEditor(element, content) {
-    const quill = new Quill(element, { theme: "snow" });
+    // Quill puts its toolbar before the element it mounts in: a child keeps both inside the component.
+    const quill = new Quill(element.appendChild(document.createElement("div")), { theme: "snow" });
     quill.setText(content);
     return quill;
 }

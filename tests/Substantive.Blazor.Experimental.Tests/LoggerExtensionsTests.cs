@@ -15,6 +15,7 @@ namespace Substantive.Blazor.Experimental.Tests
             var logger = new FakeLogger();
             var error = new InvalidOperationException("failed");
 
+            // Called as static methods where Microsoft.Extensions.Logging has a same-named overload.
             LoggerExtensions.LogTrace(logger, "trace text", error);
             LoggerExtensions.LogDebug(logger, "debug text", error);
             logger.LogInfo("info text", error);
