@@ -15,7 +15,7 @@ namespace Substantive.Blazor.Experimental.Tests
             await Assertions.Expect(editor.Locator("h1")).ToHaveTextAsync("ProseMirror");
             await Assertions.Expect(editor.Locator("p")).ToHaveTextAsync("Starting text");
 
-            await TypeAtEndAsync(page, editor, "Enter", "Typed *line*");
+            await TypeAtEndAsync(page, editor, "Typed *line*");
 
             Assert.Equal("# ProseMirror\n\nStarting text\n\nTyped \\*line\\*", await ReadContentAsync(page, "prosemirror", "ProseMirror"));
         }
@@ -27,7 +27,7 @@ namespace Substantive.Blazor.Experimental.Tests
             var editor = page.Locator("#quill .ql-editor");
             await Assertions.Expect(editor).ToHaveTextAsync("Quill starting text");
 
-            await TypeAtEndAsync(page, editor, "Enter", "Typed line");
+            await TypeAtEndAsync(page, editor, "Typed line");
 
             Assert.Equal("Quill starting text\nTyped line\n", await ReadContentAsync(page, "quill", "Quill"));
         }
@@ -40,7 +40,7 @@ namespace Substantive.Blazor.Experimental.Tests
             await Assertions.Expect(editor).ToContainTextAsync("## Toast UI");
             await Assertions.Expect(page.Locator("#toastui .toastui-editor-md-preview h2")).ToHaveTextAsync("Toast UI");
 
-            await TypeAtEndAsync(page, editor, "Enter", "Typed *line*");
+            await TypeAtEndAsync(page, editor, "Typed *line*");
 
             Assert.Equal("## Toast UI\n\nStarting text\nTyped *line*", await ReadContentAsync(page, "toastui", "ToastUI"));
         }
@@ -57,11 +57,14 @@ namespace Substantive.Blazor.Experimental.Tests
             Assert.Equal("max-width:100%;height:200px;", await page.Locator("#quill > div").GetAttributeAsync("style"));
         }
 
-        private static async Task TypeAtEndAsync(IPage page, ILocator editor, string key, string text)
+        /// <summary>
+        /// Starts a new line after the editor's content and types the text there.
+        /// </summary>
+        private static async Task TypeAtEndAsync(IPage page, ILocator editor, string text)
         {
             await editor.ClickAsync();
             await page.Keyboard.PressAsync("Control+End");
-            await page.Keyboard.PressAsync(key);
+            await page.Keyboard.PressAsync("Enter");
             await page.Keyboard.TypeAsync(text);
         }
 
