@@ -79,7 +79,7 @@ namespace Substantive.Blazor.Experimental
     /// so later changes to it do not reach the editor.
     /// </summary>
     [InlineStyleParameters]
-    public class ProseMirrorEditor : ComponentBase, IInlineStyleParameters
+    public class ProseMirrorEditor : ComponentBase, IInlineStyleParameters, IAsyncDisposable
     {
 
         [Parameter]
@@ -141,6 +141,28 @@ namespace Substantive.Blazor.Experimental
         {
             return await MarkdownEditor!.GetContentProseMirrorEditor(proseMirrorEditor!).ConfigureAwait(false);
         }
+        /// <summary>
+        /// Releases the script-side editor handle and the imported module when the component is
+        /// removed from the page.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            try
+            {
+                if (proseMirrorEditor != null)
+                {
+                    await proseMirrorEditor.DisposeAsync().ConfigureAwait(false);
+                }
+                if (MarkdownEditor != null)
+                {
+                    await MarkdownEditor.DisposeAsync().ConfigureAwait(false);
+                }
+            }
+            catch (JSDisconnectedException)
+            {
+                // The page has closed its circuit, and the script-side objects went with it.
+            }
+        }
         public string GenerateInlineStyle()
         {
             var style = new StringBuilder();
@@ -179,7 +201,7 @@ namespace Substantive.Blazor.Experimental
     /// Same structure as ProseMirrorEditor, but mounts the Quill editor through initQuillEditor.
     /// </summary>
     [InlineStyleParameters]
-    public class QuillJSEditor : ComponentBase, IInlineStyleParameters
+    public class QuillJSEditor : ComponentBase, IInlineStyleParameters, IAsyncDisposable
     {
 
         [Parameter]
@@ -232,6 +254,28 @@ namespace Substantive.Blazor.Experimental
         {
             return await MarkdownEditor!.GetContentQuillEditor(quillEditor!).ConfigureAwait(false);
         }
+        /// <summary>
+        /// Releases the script-side editor handle and the imported module when the component is
+        /// removed from the page.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            try
+            {
+                if (quillEditor != null)
+                {
+                    await quillEditor.DisposeAsync().ConfigureAwait(false);
+                }
+                if (MarkdownEditor != null)
+                {
+                    await MarkdownEditor.DisposeAsync().ConfigureAwait(false);
+                }
+            }
+            catch (JSDisconnectedException)
+            {
+                // The page has closed its circuit, and the script-side objects went with it.
+            }
+        }
         public string GenerateInlineStyle()
         {
             var style = new StringBuilder();
@@ -263,7 +307,7 @@ namespace Substantive.Blazor.Experimental
     /// only once.
     /// </summary>
     [InlineStyleParameters]
-    public class ToastUIEditor : ComponentBase, IInlineStyleParameters
+    public class ToastUIEditor : ComponentBase, IInlineStyleParameters, IAsyncDisposable
     {
 
         [Parameter]
@@ -311,6 +355,28 @@ namespace Substantive.Blazor.Experimental
         public async ValueTask<string> GetContent()
         {
             return await MarkdownEditor!.GetContentToastUIEditor(editorObject!).ConfigureAwait(false);
+        }
+        /// <summary>
+        /// Releases the script-side editor handle and the imported module when the component is
+        /// removed from the page.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            try
+            {
+                if (editorObject != null)
+                {
+                    await editorObject.DisposeAsync().ConfigureAwait(false);
+                }
+                if (MarkdownEditor != null)
+                {
+                    await MarkdownEditor.DisposeAsync().ConfigureAwait(false);
+                }
+            }
+            catch (JSDisconnectedException)
+            {
+                // The page has closed its circuit, and the script-side objects went with it.
+            }
         }
         public string GenerateInlineStyle()
         {
