@@ -421,7 +421,7 @@ namespace Substantive.Blazor.Experimental
             // The path follows the static web asset convention "./_content/{assembly name}/...".
             // Renaming the assembly changes the URL the bundle is loaded from.
             jsModuleTask = new(() => jsRuntime.InvokeAsync<IJSObjectReference>(
-               "import", "./_content/" + GetType().Assembly.GetName().Name + $"/dist/js/JSInteropAdapter.bundle.js").AsTask());
+               "import", "./_content/" + GetType().Assembly.GetName().Name + "/dist/js/JSInteropAdapter.bundle.js").AsTask());
         }
 
         public async ValueTask<IJSObjectReference> InitializeQuillEditor(ElementReference editorReference, string content, CancellationToken cancellationToken = default)
