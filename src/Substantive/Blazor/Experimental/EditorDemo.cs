@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using Substantive.ComponentModel.Blazor;
 using Substantive.ComponentModel.Blazor.Components;
@@ -65,7 +66,7 @@ namespace Substantive.Blazor.Experimental
         /// Hand-written render tree. The sequence numbers must stay fixed literals so the diffing
         /// algorithm can match frames between renders.
         /// </summary>
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenElement(0, "div");
             // CssClasses is accepted here but never rendered, unlike in the editor components.
@@ -181,7 +182,7 @@ namespace Substantive.Blazor.Experimental
         /// The outer div takes the inline style and classes. The inner "editor" div is the element
         /// the script mounts into.
         /// </summary>
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "style", GenerateInlineStyle());
@@ -290,7 +291,7 @@ namespace Substantive.Blazor.Experimental
             return style.ToString();
         }
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "style", GenerateInlineStyle());
@@ -392,7 +393,7 @@ namespace Substantive.Blazor.Experimental
             return style.ToString();
         }
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "style", GenerateInlineStyle());
