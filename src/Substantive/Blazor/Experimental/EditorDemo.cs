@@ -148,20 +148,9 @@ namespace Substantive.Blazor.Experimental
         /// </summary>
         public async ValueTask DisposeAsync()
         {
-            try
+            if (MarkdownEditor != null)
             {
-                if (proseMirrorEditor != null)
-                {
-                    await proseMirrorEditor.DisposeAsync().ConfigureAwait(false);
-                }
-                if (MarkdownEditor != null)
-                {
-                    await MarkdownEditor.DisposeAsync().ConfigureAwait(false);
-                }
-            }
-            catch (JSDisconnectedException)
-            {
-                // The page has closed its circuit, and the script-side objects went with it.
+                await MarkdownEditor.DisposeAsync(proseMirrorEditor).ConfigureAwait(false);
             }
         }
         public string GenerateInlineStyle()
@@ -261,20 +250,9 @@ namespace Substantive.Blazor.Experimental
         /// </summary>
         public async ValueTask DisposeAsync()
         {
-            try
+            if (MarkdownEditor != null)
             {
-                if (quillEditor != null)
-                {
-                    await quillEditor.DisposeAsync().ConfigureAwait(false);
-                }
-                if (MarkdownEditor != null)
-                {
-                    await MarkdownEditor.DisposeAsync().ConfigureAwait(false);
-                }
-            }
-            catch (JSDisconnectedException)
-            {
-                // The page has closed its circuit, and the script-side objects went with it.
+                await MarkdownEditor.DisposeAsync(quillEditor).ConfigureAwait(false);
             }
         }
         public string GenerateInlineStyle()
@@ -363,20 +341,9 @@ namespace Substantive.Blazor.Experimental
         /// </summary>
         public async ValueTask DisposeAsync()
         {
-            try
+            if (MarkdownEditor != null)
             {
-                if (editorObject != null)
-                {
-                    await editorObject.DisposeAsync().ConfigureAwait(false);
-                }
-                if (MarkdownEditor != null)
-                {
-                    await MarkdownEditor.DisposeAsync().ConfigureAwait(false);
-                }
-            }
-            catch (JSDisconnectedException)
-            {
-                // The page has closed its circuit, and the script-side objects went with it.
+                await MarkdownEditor.DisposeAsync(editorObject).ConfigureAwait(false);
             }
         }
         public string GenerateInlineStyle()
@@ -456,6 +423,25 @@ namespace Substantive.Blazor.Experimental
         {
             var module = await jsModuleTask.Value.ConfigureAwait(false);
             return await module.InvokeAsync<string>("getContentToastUIEditor", cancellationToken, editorObject).ConfigureAwait(false);
+        }
+        /// <summary>
+        /// Releases an editor handle that this module returned, if there is one, then the module. A
+        /// closed circuit has already taken both with it.
+        /// </summary>
+        public async ValueTask DisposeAsync(IJSObjectReference? editorObject)
+        {
+            try
+            {
+                if (editorObject != null)
+                {
+                    await editorObject.DisposeAsync().ConfigureAwait(false);
+                }
+                await DisposeAsync().ConfigureAwait(false);
+            }
+            catch (JSDisconnectedException)
+            {
+                // The page has closed its circuit, and the script-side objects went with it.
+            }
         }
         /// <summary>
         /// Only disposes the module if the import was started. This avoids triggering an import
